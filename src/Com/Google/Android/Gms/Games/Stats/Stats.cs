@@ -1,0 +1,19 @@
+using Com.Google.Android.Gms.Common.Api;
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+  public interface Stats
+  {
+
+    PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient apiClient, bool forceReload);
+  }
+
+  /// <summary>
+  /// Extends Result, so the load status is readable beside the player stats.
+  /// </summary>
+  public interface Stats_LoadPlayerStatsResult : Com.Google.Android.Gms.Common.Api.Result
+  {
+
+    PlayerStats getPlayerStats();
+  }
+}
