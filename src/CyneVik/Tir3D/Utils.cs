@@ -10,7 +10,7 @@ namespace CyneVik.Tir3D
 {
     public static class Utils
     {
-        public static T[][] Split<T>(T[] array, int size = 10)
+        public static T[][] Split<T>(this T[] array, int size = 10)
         {
             return array.Select((s, i) => new { Value = s, Index = i })
                     .GroupBy(x => x.Index / size)
@@ -116,7 +116,7 @@ namespace CyneVik.Tir3D
             return new Rect(topLeft, scaledSize);
         }
 
-        public static void ClearTransform(Transform parentTransform)
+        public static void ClearTransform(this Transform parentTransform)
         {
             List<Transform> toDestroy = new List<Transform>();
             foreach (Transform t in parentTransform)
