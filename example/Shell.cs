@@ -120,7 +120,7 @@ public static class Shell
             if (buttons.Any()) text.AppendLine("  buttons: " + string.Join(", ", buttons));
         }
         var field = UnityEngine.Object.FindObjectOfType<Gamefield>();
-        if (field && game.GameState != GameState.PreGame) text.Append(Aim(field.playerController));
+        if (field && (game.GameState == GameState.Play || game.GameState == GameState.Continue)) text.Append(Aim(field.playerController));
         return text.ToString().TrimEnd();
     }
 
