@@ -178,6 +178,15 @@ public static class Scenes
         return toggle;
     }
 
+    static (Sound_SFXToggle[], Music_SFXToggle[]) SoundSwitches(Transform parent)
+    {
+        var sound = Switch<Sound_SFXToggle>("Sound", parent, t => t.ToggleSound());
+        (sound.activePart, sound.inactivePart) = Parts(sound, "sound");
+        var music = Switch<Music_SFXToggle>("Music", parent, t => t.ToggleMusic());
+        (music.activePart, music.inactivePart) = Parts(music, "music");
+        return (new[] { sound }, new[] { music });
+    }
+
     static (GameObject, GameObject) Parts(Component toggle, string what) =>
         (Label("On", toggle.transform, what + " on").gameObject, Label("Off", toggle.transform, what + " off").gameObject);
 
@@ -261,12 +270,7 @@ public static class Scenes
         settings.sensSlider = Sensitivity(settings.transform);
         settings.sensValueText = Label("SensitivityValue", settings.transform);
         Press("Close", settings.transform, settings.Button_Close);
-        var sound = Switch<Sound_SFXToggle>("Sound", settings.transform, t => t.ToggleSound());
-        (sound.activePart, sound.inactivePart) = Parts(sound, "sound");
-        var music = Switch<Music_SFXToggle>("Music", settings.transform, t => t.ToggleMusic());
-        (music.activePart, music.inactivePart) = Parts(music, "music");
-        menu.SoundSfxToggles = new[] { sound };
-        menu.MusicSfxToggles = new[] { music };
+        (menu.SoundSfxToggles, menu.MusicSfxToggles) = SoundSwitches(settings.transform);
 
         menu.windows = new MenuWindows
         {
@@ -322,12 +326,7 @@ public static class Scenes
         Press("Menu", pause.transform, pause.Button_GoMenu);
         Press("Restart", pause.transform, pause.Button_RestartLevel);
         Press("Resume", pause.transform, pause.Button_ResumeGame);
-        var sound = Switch<Sound_SFXToggle>("Sound", pause.transform, t => t.ToggleSound());
-        (sound.activePart, sound.inactivePart) = Parts(sound, "sound");
-        var music = Switch<Music_SFXToggle>("Music", pause.transform, t => t.ToggleMusic());
-        (music.activePart, music.inactivePart) = Parts(music, "music");
-        game.SoundSfxToggles = new[] { sound };
-        game.MusicSfxToggles = new[] { music };
+        (game.SoundSfxToggles, game.MusicSfxToggles) = SoundSwitches(pause.transform);
 
         var over = Window<GameOverWindow>(canvas);
         over.descriptionFailed = Label("Reason", over.transform);
