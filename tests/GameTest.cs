@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Each test starts a fresh world and boots the game to the menu, as the start does.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     protected readonly List<string> log = new List<string>();
 
@@ -24,6 +24,9 @@ public abstract class GameTest
         before?.Invoke();
         Shell.Boot();
     }
+
+    /// <summary>An exception that the engine caught and logged fails the test.</summary>
+    public void Dispose() => Assert.DoesNotContain(log, line => line.StartsWith("Exception"));
 
     protected void Do(params string[] commands)
     {
