@@ -46,7 +46,7 @@ public class LevelItemPrefab : MonoBehaviour
 		avaiblePart.SetActive (statusLevel == StatusLevel.AVAIBLE);
 		blockedPart.SetActive (statusLevel == StatusLevel.BLOCKED);
 
-		Button[] buttons = GetComponentsInChildren<Button> ();
+		Button[] buttons = GetComponentsInChildren<Button> (true);
 		for (int i = 0; i < buttons.Length; i++) 
 		{
             // Cleared first because cells are refreshed again and old listeners would otherwise
