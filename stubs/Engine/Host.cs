@@ -60,7 +60,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.unscaledTime += dt;
-            Time.time += Time.deltaTime;
             var behaviours = Behaviours().ToList();
             foreach (var b in behaviours.Where(b => !b.started && Live(b)))
             {
