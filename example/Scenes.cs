@@ -35,7 +35,7 @@ public static class Scenes
     {
         var mixer = new AudioMixer { name = "Mixer" };
         var sound = Make<SoundManager>("SoundManager", null, false);
-        sound.soundMixer = new AudioMixerGroup { name = "Sound", audioMixer = mixer };
+        sound.soundMixer = new AudioMixerGroup { name = "Sound", audioMixer = mixer, volumeParameter = "soundVolume" };
         sound.clickMenuClip = Clip("click");
         sound.levelStartClip = Clip("level start");
         sound.loseClip = Clip("lose");
@@ -43,7 +43,7 @@ public static class Scenes
         sound.targetHit = new[] { Clip("hit 1"), Clip("hit 2") };
         sound.targetSet = Clip("target set");
         var music = Make<MusicManager>("MusicManager", null, false);
-        music.musicMixer = new AudioMixerGroup { name = "Music", audioMixer = mixer };
+        music.musicMixer = new AudioMixerGroup { name = "Music", audioMixer = mixer, volumeParameter = "musicVolume" };
         var volume = Make<SoundMusicManager>("SoundMusicManager", null, false);
         volume.clickMenuClip = sound.clickMenuClip;
 

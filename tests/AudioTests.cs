@@ -14,7 +14,7 @@ public class AudioTests : GameTest
         return value;
     }
 
-    int LastTrack() => int.Parse(log.Last(l => l.StartsWith("Play: track ")).Substring(12));
+    int LastTrack() => int.Parse(log.Last(l => l.StartsWith("Play: track ")).Substring(12).Split(' ')[0]);
 
     [Fact]
     public void MenuPlaysMusicClicksAndMutesMusicAndSoundByTheirToggles()

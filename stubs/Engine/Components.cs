@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's built-in components and services that the game touches: audio
-// (clips are blank placeholders with a name and length; what plays is logged), the audio mixer,
-// the animator, particles, gizmos (no drawing), sphere colliders with raycasts, and Social, the
-// sign-in service's plain stand-in (it signs in and logs what it is given).
+// (clips are blank placeholders with a name and length; what plays is logged, with "(muted)" when
+// it would be silent), the audio mixer, the animator, particles, gizmos (no drawing), sphere
+// colliders with raycasts, and Social, the sign-in service's plain stand-in (it signs in and logs
+// what it is given).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,11 +31,19 @@ namespace UnityEngine
         public void Play()
         {
             startedAt = Time.unscaledTime;
-            Debug.Log("Play: " + clip?.name);
+            Debug.Log("Play: " + clip?.name + Muted());
         }
 
         public void Stop() => startedAt = float.NaN;
-        public void PlayOneShot(AudioClip clip) => Debug.Log("Sound: " + clip?.name);
+        public void PlayOneShot(AudioClip clip) => Debug.Log("Sound: " + clip?.name + Muted());
+
+        /// <summary>" (muted)" when nothing would be heard: the source, the listener or the mixer group is silent.</summary>
+        string Muted()
+        {
+            var group = outputAudioMixerGroup;
+            bool mixerSilent = group != null && group.volumeParameter != null && group.audioMixer.GetFloat(group.volumeParameter, out float db) && db <= -80f;
+            return volume <= 0f || AudioListener.volume <= 0f && !ignoreListenerVolume || mixerSilent ? " (muted)" : "";
+        }
     }
 
     public static class AudioListener
@@ -160,5 +169,7 @@ namespace UnityEngine.Audio
     public class AudioMixerGroup : Object
     {
         public AudioMixer audioMixer;
+        /// <summary>Host side: the exposed parameter bound to this group's volume, as the mixer asset holds it.</summary>
+        public string volumeParameter;
     }
 }
