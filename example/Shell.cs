@@ -104,14 +104,17 @@ public static class Shell
 
     static bool Open(WindowPopup window) => window == null || window.animator.trigger == window.showTriggerKey;
 
-    /// <summary>The open windows with their texts and buttons, the HUD, and the standing targets.</summary>
+    /// <summary>The open windows with their texts and buttons, the HUD, the hit labels, and the standing targets.</summary>
     public static string Look()
     {
         var text = new StringBuilder($"Scene {SceneManager.GetActiveScene().buildIndex}\n");
         var open = UnityEngine.Object.FindObjectsOfType(typeof(WindowPopup)).Cast<WindowPopup>().Where(Open);
         var game = UnityEngine.Object.FindObjectOfType<GameManager>();
         var hud = game ? game.windows.canvasIndicator : null;
-        foreach (var window in open.Select(w => w.gameObject).Append(hud).Where(w => w && w.activeInHierarchy))
+        // The hit labels that are showing; with no animation here, a shown label stays shown.
+        var pool = UnityEngine.Object.FindObjectOfType<FloatingTextPool>();
+        var labels = pool && pool.GetComponentInChildren<FloatingText>() ? pool.gameObject : null;
+        foreach (var window in open.Select(w => w.gameObject).Append(hud).Append(labels).Where(w => w && w.activeInHierarchy))
         {
             text.AppendLine("[" + window.name + "]");
             foreach (var label in window.GetComponentsInChildren<Text>().Where(t => t.text != ""))
