@@ -44,6 +44,8 @@ public class SelectLevelWindow : WindowPopup
 
         // Each inner array becomes one page, and each of its entries one level item on that page.
         pagesLevel = Singleton<LevelManager>.Instance.levelDatas.Split(countLevelItemsPerPage);
+        // A page stored when there were more levels is brought back to the last page.
+        selectedPage = Mathf.Clamp(selectedPage, 0, pagesLevel.Length - 1);
 
         for (int i = 0; i < pagesLevel.Length; i++)
         {

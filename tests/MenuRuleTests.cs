@@ -99,6 +99,17 @@ public class MenuRuleTests : GameTest
     }
 
     [Fact]
+    public void AStoredPagePastTheLastOpensTheLastPage()
+    {
+        PlayerPrefs.SetInt(Vars.SELECTED_PAGE, 5);
+        SceneManager.LoadScene(1);
+        Do("wait 0.1", "press Play");
+        Assert.Contains("\nNumber: 4", MenuTests.Items());
+        Do("press PrevPage");
+        Assert.Contains("\nNumber: 1", MenuTests.Items());
+    }
+
+    [Fact]
     public void ClaimingMoreTicketsThanHeldLeavesNone()
     {
         PlayerScoreManager.AddTickets(2);
