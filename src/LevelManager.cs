@@ -51,13 +51,13 @@ public class LevelManager : Singleton<LevelManager>
 
     private void Awake()
     {
-        // Sets the finished count to the index of the AVAIBLE level, which is the count already
-        // stored.
+        // Each BLOCKED level in turn becomes the AVAIBLE one, so every level ends up open and the
+        // last one AVAIBLE.
         if (CyneVik.Utils.Godmode.AmIGod())
         {
             for (int i = 0; i < levelDatas.Length; i++)
             {
-                if (GetLevelStatus(i) == StatusLevel.AVAIBLE)
+                if (GetLevelStatus(i) == StatusLevel.BLOCKED)
                 {
                     CurrentLevelsFinished = i;
                 }
