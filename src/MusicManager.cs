@@ -150,10 +150,7 @@ public class MusicManager : SingletonPrefab<MusicManager>
         {
             i += step * Time.deltaTime;
             currentAudoSourceMusic.volume = Mathf.Lerp(start, end, i);
-            float seconds = step * Time.deltaTime;
-            // Waits as long as the fraction step just taken, not the frame time, so the fade runs
-            // slower than the given duration.
-            yield return new WaitForSeconds(seconds);
+            yield return null;
         }
     }
 

@@ -132,7 +132,7 @@ public class SoundMusicManager : SingletonPrefab<SoundMusicManager>
             i += step * Time.deltaTime;
             // Lerp clamps i at 1, so stepping past 1 on the last frame still lands on end.
             currentAudoSourceMusic.volume = Mathf.Lerp(start, end, i);
-            yield return new WaitForSeconds(step * Time.deltaTime);
+            yield return null;
         }
     }
 
