@@ -28,12 +28,11 @@ public class GameOverWindow : WindowPopup
         {
             case GameFailedType.Ammo:
                 descriptionFailed.text = "Out of ammo";
-                // These numbers must match the +3 ammo and +30 seconds granted in ContinueGame.
-                bonusContinueText.text = string.Format("(+{0} bullets +{1} sec)", 3, 30);
+                bonusContinueText.text = string.Format("(+{0} bullets +{1} sec)", GameSettings.COUNT_AMMO_PER_CONTINUE, GameSettings.COUNT_SECONDS_PER_CONTINUE);
                 break;
             case GameFailedType.Time:
                 descriptionFailed.text = "Time is over";
-                bonusContinueText.text = string.Format("(+{0} bullets +{1} sec)", 3, 30);
+                bonusContinueText.text = string.Format("(+{0} bullets +{1} sec)", GameSettings.COUNT_AMMO_PER_CONTINUE, GameSettings.COUNT_SECONDS_PER_CONTINUE);
                 break;
             case GameFailedType.NotAliveTargets:
                 bonusContinueText.text = string.Empty;
@@ -110,8 +109,8 @@ public class GameOverWindow : WindowPopup
         // Spends the ticket after the window closes; the same bonus is given for any ammo or time
         // failure.
         PlayerScoreManager.ClaimTickets(Vars.COUNT_TICKETS_FOR_ADS);
-        Singleton<Gamefield>.Instance.leftAmmo += 3;
-        Singleton<Gamefield>.Instance.leftTime += 30;
+        Singleton<Gamefield>.Instance.leftAmmo += GameSettings.COUNT_AMMO_PER_CONTINUE;
+        Singleton<Gamefield>.Instance.leftTime += GameSettings.COUNT_SECONDS_PER_CONTINUE;
         Singleton<GameManager>.Instance.ChangeState(GameState.Continue);
     }
 
