@@ -42,7 +42,7 @@ public class ConfigGame : MonoBehaviour
             isStartingAuth = true;
             yield return new WaitForEndOfFrame();
         }
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene(Vars.MAIN_MENU_SCENE_INDEX);
     }
 
     IEnumerator ChangeTimerText()

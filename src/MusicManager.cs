@@ -70,11 +70,11 @@ public class MusicManager : SingletonPrefab<MusicManager>
         var isOn = PlayerPrefsX.GetBool(Vars.MUSIC_ON, true);
 
         // Mixer values are in decibels; -80 is treated as silence, -15 is the normal music level.
-        var value = isOn ? -15 : -80;
+        var value = isOn ? AudioMixerVars.MUSIC_NORMAL : AudioMixerVars.MUTE;
 
         // Music is audible only in build index 1 (the main menu); every other scene is forced to
         // -80 whatever the setting.
-        musicMixer.audioMixer.SetFloat("musicVolume", UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == 1 ? value : -80);
+        musicMixer.audioMixer.SetFloat(AudioMixerVars.KEY_MUSIC_VOLUME, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex == Vars.MAIN_MENU_SCENE_INDEX ? value : AudioMixerVars.MUTE);
 
         if (Singleton<MenuManager>.Instance)
         {

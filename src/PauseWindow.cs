@@ -37,7 +37,7 @@ public class PauseWindow : WindowPopup {
         // Time scale survives scene loads, so it is reset before loading.
         Time.timeScale = 1f;
         CloseWindow();
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene(Vars.MAIN_MENU_SCENE_INDEX);
     }
 
     public void Button_RestartLevel()

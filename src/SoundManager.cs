@@ -74,7 +74,7 @@ public class SoundManager : SingletonPrefab<SoundManager>
         var isOn = PlayerPrefsX.GetBool(Vars.SOUND_ON, true);
 
         // -1 dB when on, -80 dB (silent) when off.
-        soundMixer.audioMixer.SetFloat("soundVolume", isOn ? -1 : -80);
+        soundMixer.audioMixer.SetFloat(AudioMixerVars.KEY_SOUND_VOLUME, isOn ? AudioMixerVars.SOUND_NORMAL : AudioMixerVars.MUTE);
 
         if (Singleton<MenuManager>.Instance)
         {

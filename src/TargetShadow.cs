@@ -10,7 +10,7 @@ public class TargetShadow : MonoBehaviour {
 		// Pins world height to -5 each frame, keeping x and z.
 		transform.position = new Vector3(
 			transform.position.x,
-			-5f,
+			GameSettings.GROUND_Y,
 			transform.position.z
 		);
 	}

@@ -33,7 +33,7 @@ public class TargetWindow : WindowPopup
         SingletonPrefab<SoundManager>.Instance.PlayMenuClickSound();
         CloseWindow();
         // Loads scene index 1, the same as the pause menu's Go Menu button.
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene(Vars.MAIN_MENU_SCENE_INDEX);
     }
 
     public void Button_Start()
