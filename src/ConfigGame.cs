@@ -17,9 +17,9 @@ public class ConfigGame : MonoBehaviour
 
 	void Awake()
 	{
-        var strartcount = PlayerPrefsX.GetInt("COUNT_STARTING_APP", 0);
+        var strartcount = PlayerPrefsX.GetInt(Vars.COUNT_STARTING_APP, 0);
         strartcount++;
-        PlayerPrefsX.SetInt("COUNT_STARTING_APP", strartcount);
+        PlayerPrefsX.SetInt(Vars.COUNT_STARTING_APP, strartcount);
 
         Application.targetFrameRate = targetFrameRate;
 		StartCoroutine (LoadingScene ());

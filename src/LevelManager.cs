@@ -17,24 +17,24 @@ public class LevelManager : Singleton<LevelManager>
 
 	public int SelectedLevel
 	{
-		get { return PlayerPrefsX.GetInt("SELECTED_LEVEL", 0); }
+		get { return PlayerPrefsX.GetInt(Vars.SELECTED_LEVEL, 0); }
 		set 
 		{ 
 			// Clamped to a valid levelDatas index, so SelectedLevelData never goes out of range
 			// from a stored value.
 			value = Mathf.Clamp (value, 0, levelDatas.Length-1); 
-			PlayerPrefsX.SetInt("SELECTED_LEVEL", value);
+			PlayerPrefsX.SetInt(Vars.SELECTED_LEVEL, value);
 		}
 	}
 
 	public int CurrentLevelsFinished
 	{
-		get { return PlayerPrefsX.GetInt("COUNT_COMPLETED_LEVELS", 0);}
+		get { return PlayerPrefsX.GetInt(Vars.COUNT_COMPLETED_LEVELS, 0);}
 		set
 		{
 			// May equal Length, meaning every level is finished and none is AVAIBLE.
 			value = Mathf.Clamp (value, 0, levelDatas.Length);
-			PlayerPrefsX.SetInt ("COUNT_COMPLETED_LEVELS", value);
+			PlayerPrefsX.SetInt (Vars.COUNT_COMPLETED_LEVELS, value);
 		}
 	}
 
@@ -108,23 +108,23 @@ public class LevelManager : Singleton<LevelManager>
 
     public static void SetScoreForLevel(int indexLevel, int score)
     {
-        PlayerPrefsX.SetInt("SCORE_LEVEL_INFO_PREFIX" + indexLevel, score);
+        PlayerPrefsX.SetInt(Vars.SCORE_LEVEL_INFO_PREFIX + indexLevel, score);
     }
 
     public static int GetScoreForLevel(int indexLevel)
     {
-        return PlayerPrefsX.GetInt("SCORE_LEVEL_INFO_PREFIX" + indexLevel, 0);
+        return PlayerPrefsX.GetInt(Vars.SCORE_LEVEL_INFO_PREFIX + indexLevel, 0);
     }
 
 
     public static void SetStarsForLevel(int indexLevel, int stars)
     {
-        PlayerPrefsX.SetInt("STARS_LEVEL_INFO_PREFIX" + indexLevel, stars);
+        PlayerPrefsX.SetInt(Vars.STARS_LEVEL_INFO_PREFIX + indexLevel, stars);
     }
 
     public static int GetStarsForLevel(int indexLevel)
     {
         // Defaults to 1 so a finished level with no saved stars still lights the first star.
-        return PlayerPrefsX.GetInt("STARS_LEVEL_INFO_PREFIX" + indexLevel, 1);
+        return PlayerPrefsX.GetInt(Vars.STARS_LEVEL_INFO_PREFIX + indexLevel, 1);
     }
 }

@@ -21,7 +21,7 @@ public class MainMenuWindow : WindowPopup
         twitter.SetActive(!string.IsNullOrEmpty(SingletonPrefab<GameConstructor>.Instance.twitterUrl));
         // A missing key reads as 0, so the rate button stays hidden until the launch count reaches
         // startingAppForRateUS: with 3, counts 0 to 2 hide it.
-        int startingApp = PlayerPrefsX.GetInt("COUNT_STARTING_APP",0);
+        int startingApp = PlayerPrefsX.GetInt(Vars.COUNT_STARTING_APP,0);
         rateUsButton.SetActive(startingApp>=startingAppForRateUS);
 
     }

@@ -18,13 +18,13 @@ public class PauseWindow : WindowPopup {
         
         sensSlider.onValueChanged.AddListener((value) => {
             sensValueText.text = string.Format("{0:0.##}", value);
-            PlayerPrefsX.SetFloat("SENSEVITY_GAME", value);
+            PlayerPrefsX.SetFloat(Vars.SENSEVITY, value);
         });
     }
 
     public override void OpenWindow()
     {
-        sensSlider.value = PlayerPrefsX.GetFloat("SENSEVITY_GAME", 1f);
+        sensSlider.value = PlayerPrefsX.GetFloat(Vars.SENSEVITY, Vars.DEFAULT_SENSEVITY);
         // Zero freezes gameplay; every button below restores 1.
         Time.timeScale = 0f;
         base.OpenWindow();

@@ -14,14 +14,14 @@ public class PlayerScoreManager : Singleton<PlayerScoreManager>
     {
         foreach (Text text in ticketCounterTexts)
         {
-            text.text = string.Format("{0}x", PlayerPrefsX.GetInt("PLAYER_TICKETS", 0));
+            text.text = string.Format("{0}x", PlayerPrefsX.GetInt(Vars.PLAYER_TICKETS, 0));
         }
 
         if (totalScorePlayerTexts != null)
         {
             foreach (Text text in totalScorePlayerTexts)
             {
-                text.text = string.Format("{0}", PlayerPrefsX.GetInt("TOTAL_PLAYER_SCORE", 0));
+                text.text = string.Format("{0}", PlayerPrefsX.GetInt(Vars.TOTAL_PLAYER_SCORE, 0));
             }
         }
     }
@@ -43,10 +43,10 @@ public class PlayerScoreManager : Singleton<PlayerScoreManager>
 
     public static void AddTotalPlayerScore(int countScore)
     {
-        var TotalPlayerScore = PlayerPrefsX.GetInt("TOTAL_PLAYER_SCORE", 0);
+        var TotalPlayerScore = PlayerPrefsX.GetInt(Vars.TOTAL_PLAYER_SCORE, 0);
         TotalPlayerScore += countScore;
 
-        PlayerPrefsX.SetInt("TOTAL_PLAYER_SCORE", TotalPlayerScore);
+        PlayerPrefsX.SetInt(Vars.TOTAL_PLAYER_SCORE, TotalPlayerScore);
 
         // Fires once per 1000-point mark, e.g. going from 1900 to 2100 gives reach 2 and sends
         // "reached2000"; the "reached" key stops repeats. Jumping several thousands at once skips
@@ -62,20 +62,20 @@ public class PlayerScoreManager : Singleton<PlayerScoreManager>
 
     public static void AddTickets(int countTickets)
     {
-        var PlayerTickets = PlayerPrefsX.GetInt("PLAYER_TICKETS", 0);
-        PlayerPrefsX.SetInt("PLAYER_TICKETS", PlayerTickets + countTickets);
+        var PlayerTickets = PlayerPrefsX.GetInt(Vars.PLAYER_TICKETS, 0);
+        PlayerPrefsX.SetInt(Vars.PLAYER_TICKETS, PlayerTickets + countTickets);
     }
 
     public static void ClaimTickets(int claimingTickets)
     {
-        var PlayerTickets = PlayerPrefsX.GetInt("PLAYER_TICKETS", 0);
+        var PlayerTickets = PlayerPrefsX.GetInt(Vars.PLAYER_TICKETS, 0);
         // No lower bound; claiming more than held leaves a negative balance, which HasTickets
         // reports as false.
-        PlayerPrefsX.SetInt("PLAYER_TICKETS", PlayerTickets - claimingTickets);
+        PlayerPrefsX.SetInt(Vars.PLAYER_TICKETS, PlayerTickets - claimingTickets);
     }
 
     public static bool HasTickets()
     {
-        return PlayerPrefsX.GetInt("PLAYER_TICKETS", 0) > 0;
+        return PlayerPrefsX.GetInt(Vars.PLAYER_TICKETS, 0) > 0;
     }
 }

@@ -38,7 +38,7 @@ public class SelectLevelWindow : WindowPopup
 
         // Read before the build loop, since CreatePage uses it to choose which page and paginator
         // start active.
-        selectedPage = PlayerPrefsX.GetInt("SELECTED_PAGE", 0);
+        selectedPage = PlayerPrefsX.GetInt(Vars.SELECTED_PAGE, 0);
         pagesContainer.ClearTransform();
         paginatorContainer.ClearTransform();
 
@@ -124,7 +124,7 @@ public class SelectLevelWindow : WindowPopup
             pages[selectedPage].SetActive(false);
             selectedPage = Mathf.Clamp(indexPage,0,pages.Count-1);
 
-            PlayerPrefsX.SetInt("SELECTED_PAGE", selectedPage);
+            PlayerPrefsX.SetInt(Vars.SELECTED_PAGE, selectedPage);
             pages[selectedPage].SetActive(true);
             pagePaginators[selectedPage].IsActive = true;
         }

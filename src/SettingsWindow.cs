@@ -14,13 +14,13 @@ public class SettingsWindow : WindowPopup
         // Same key as the pause window, so menu and in-game sensitivity share one value.
         sensSlider.onValueChanged.AddListener((value) => {
             sensValueText.text = string.Format("{0:0.##}", value);
-            PlayerPrefsX.SetFloat("SENSEVITY_GAME", value);
+            PlayerPrefsX.SetFloat(Vars.SENSEVITY, value);
         });
     }
 
     public override void OpenWindow()
     {
-        sensSlider.value = PlayerPrefsX.GetFloat("SENSEVITY_GAME", 1f);
+        sensSlider.value = PlayerPrefsX.GetFloat(Vars.SENSEVITY, Vars.DEFAULT_SENSEVITY);
         base.OpenWindow();
     }
 
