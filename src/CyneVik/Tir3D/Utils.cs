@@ -63,9 +63,7 @@ namespace CyneVik.Tir3D
             // Calculate backAngle vector
             angleForVector -= 180f;
 
-            Vector3 vector = new Vector3(Mathf.Cos(Mathf.Deg2Rad * angleForVector), Mathf.Sin(Mathf.Deg2Rad * angleForVector), 0f);
-
-            return vector;
+            return new Vector3(Mathf.Cos(Mathf.Deg2Rad * angleForVector), Mathf.Sin(Mathf.Deg2Rad * angleForVector), 0f);
         }
 
 
@@ -80,11 +78,10 @@ namespace CyneVik.Tir3D
         public static bool IsNotUIClick()
         {
 #if UNITY_STANDALONE || (UNITY_WEBPLAYER && !UNITY_ANDROID && !UNITY_IPHONE)
-        bool isDraggingWhileOverUI = !EventSystem.current.IsPointerOverGameObject ();
+        return !EventSystem.current.IsPointerOverGameObject ();
 #else
-            bool isDraggingWhileOverUI = !EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId);
+            return !EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId);
 #endif
-            return isDraggingWhileOverUI;
         }
 
 
