@@ -93,8 +93,8 @@ public class SelectLevelWindow : WindowPopup
     public void Button_PrevPage()
     {
         SingletonPrefab<SoundManager>.Instance.PlayMenuClickSound();
-        int nextPageIndex = Mathf.Clamp(selectedPage - 1, 0, pages.Count - 1);
-        SelectPage(nextPageIndex);
+        int prevPageIndex = Mathf.Clamp(selectedPage - 1, 0, pages.Count - 1);
+        SelectPage(prevPageIndex);
 
     }
 

@@ -17,13 +17,13 @@ public class TargetLevel : MonoBehaviour
 
     public void Spawn()
     {
-        var metting = GetComponent<DOTweenPath>();
-        var fallig = GetComponent<FallingTime>();
+        var movingPath = GetComponent<DOTweenPath>();
+        var fallingTime = GetComponent<FallingTime>();
 
         GameObject target = null;
         // Either a path or a falling timer needs the moving/falling prefab; only a bare point gets
         // the standing one.
-        if (metting || fallig)
+        if (movingPath || fallingTime)
         {
             target = Instantiate(Singleton<LevelManager>.Instance.GetFallingMovingTarget(), transform, false);
         }
@@ -36,7 +36,7 @@ public class TargetLevel : MonoBehaviour
         target.transform.localRotation = Quaternion.identity;
         target.transform.localPosition = Vector3.zero;
 
-        target.GetComponentInChildren<Target>().SetAdditionalBehavior(metting, fallig);
+        target.GetComponentInChildren<Target>().SetAdditionalBehavior(movingPath, fallingTime);
         target.GetComponentInChildren<Target>().SetInvulnarable(invulnarable, countUpLevel);
     }
 
@@ -58,10 +58,10 @@ public class TargetLevel : MonoBehaviour
 
             if (GetComponent<DOTweenPath>())
             {
-                var metting = GetComponent<DOTweenPath>();
-                for (int i = 0; i < metting.wps.Count; i++)
+                var movingPath = GetComponent<DOTweenPath>();
+                for (int i = 0; i < movingPath.wps.Count; i++)
                 {
-                    metting.wps[i] = new Vector3(metting.wps[i].x, -4, metting.wps[i].z);
+                    movingPath.wps[i] = new Vector3(movingPath.wps[i].x, -4, movingPath.wps[i].z);
                 }
             }
         }
