@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 2 to 6, on the third launch with levels 1 and 2 finished (3 and 2 stars).</summary>
+/// <summary>Main menu, level select, settings, sound switches and free tickets, on the third launch with levels 1 and 2 finished (3 and 2 stars).</summary>
 public class MenuTests : GameTest
 {
     public MenuTests() : base(() =>
